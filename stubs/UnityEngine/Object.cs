@@ -110,7 +110,6 @@ namespace UnityEngine
 		readonly Stack<IEnumerator> running = new Stack<IEnumerator>();
 		Coroutine waitingFor;
 		int resumeFrame;
-		float resumeTime;
 		internal bool done;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -122,7 +121,7 @@ namespace UnityEngine
 			Step();
 		}
 
-		internal bool ready => waitingFor == null && Engine.frame >= resumeFrame && Time.time >= resumeTime;
+		internal bool ready => waitingFor == null && Engine.frame >= resumeFrame;
 
 		internal void Step()
 		{
@@ -138,8 +137,8 @@ namespace UnityEngine
 					else if (!(top.Current is Coroutine other && other.done))
 					{
 						waitingFor = top.Current as Coroutine;
-						resumeFrame = Engine.frame + 1;
-						resumeTime = top.Current is WaitForSeconds wait ? Time.time + wait.seconds : 0;
+						// The first frame at which the wait is over; frames are a fixed step apart.
+						resumeFrame = Engine.frame + (top.Current is WaitForSeconds wait ? Math.Max(1, (int)Math.Ceiling(wait.seconds / Time.deltaTime - 0.001)) : 1);
 						return;
 					}
 				}
