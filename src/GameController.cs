@@ -108,7 +108,7 @@ public class GameController : MonoBehaviour
 		// not from zero.
 		if(ScoreCardManager.playerOneScores.Count > 0)
 		{
-			playerOneScore = ScoreCardManager.playerOneScores[ScoreCardManager.playerOneScores.Count - 1];
+			playerOneScore = ScoreCardManager.playerOneScores[ScoreCardManager.playerOneScores.Count];
 			playerTwoScore = -playerOneScore;
 		}
 		else
