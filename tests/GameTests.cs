@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -91,6 +92,32 @@ public class GameTests : Play
 		Click("GameController onClickSuiteCards " + offered[1]);
 		Assert.Equal(offered[1], game.TrumpSuite);
 		AssertPlayBegins(game, 2);
+	}
+
+	[Fact]
+	public void EqualRanksLetTheComputerPickOneOfTheTwoSuites()
+	{
+		GameController.TrumpCaller = 2;
+		Program.Load("Menu");
+		Program.Click("Menu onClick 0");
+		Until(() => Engine.scene == "Game");
+		// Past the first card, the computer gets a low hand, so that it calls no suite, and open cards 1-4 of one rank.
+		GameController game = Find<GameController>("GameController");
+		CardValue first = game.playerOneHand[0].GetComponent<Card>().cardValue;
+		List<CardValue> deck = Find<CardValuesGroup>("Dealer").cardValues;
+		int rank = first.rank == 12 ? 13 : 12;
+		CardValue[] low = deck.Where(c => c.suite != first.suite && c.rank != rank).OrderBy(c => c.rank).Take(4).ToArray();
+		CardValue[] same = deck.Where(c => c.rank == rank).ToArray();
+		CardValue[] rest = deck.Except(low).Except(same).ToArray();
+		deck.Clear();
+		deck.AddRange(low.Concat(rest.Take(15)).Concat(same).Concat(rest.Skip(15)));
+
+		Until(() => Shown("ComputerOpen15") != null);
+		int[] drawn = game.playerOneOpen.Select(c => c.GetComponent<Card>()).Where(c => c.isFaceUp).Select(c => c.cardValue.suite).ToArray();
+		Assert.Equal(2, drawn.Length);
+		Engine.RunUntilIdle();
+		Assert.Contains(game.TrumpSuite, drawn);
+		AssertPlayBegins(game, 1);
 	}
 
 	[Fact]
