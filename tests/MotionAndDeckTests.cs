@@ -16,7 +16,7 @@ public class MotionAndDeckTests : Play
 	public void MovesLandOnTheirEndsInTheirTime()
 	{
 		MoveObject move = new GameObject("Mover").AddComponent<MoveObject>();
-		Transform t = move.transform;
+		Transform t = move.gameObject.transform;
 		Assert.InRange(Run(move, move.Translation(t, new Vector3(0, 0), new Vector3(10, 0), 0.5f, MoveObject.MoveType.Time)), 0.48f, 0.54f);
 		Assert.Equal(10, t.position.x);
 		// By speed: 10 units at 5 a second take 2 seconds.
