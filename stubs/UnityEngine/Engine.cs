@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		public static void AddScene(string name, Action build) => scenes[name] = build;
 
-		public static bool busy => coroutines.Count > 0 || doomed.Count > 0 || nextScene != null;
+		static bool busy => coroutines.Count > 0 || doomed.Count > 0 || nextScene != null;
 
 		/// <summary>Runs frames until nothing waits, or for at most the given simulated seconds.</summary>
 		public static void RunUntilIdle(float seconds = 60)
