@@ -9,15 +9,11 @@ public class GameTests : Play
 	[Fact]
 	public void TheCallersSideIsDealtFirstAndEachCardShowsItsFaceOrBack()
 	{
-		GameController.TrumpCaller = 1;
-		Program.Load("Menu");
-		Program.Click("Menu onClick 0");
-		Until(() => Engine.scene == "Game");
+		GameController game = OpenGame(2);
 		Assert.Equal("card back", Shown("PlayerHand1"));
 		Assert.Null(Shown("ComputerHand1"));
 
 		Engine.RunUntilIdle();
-		GameController game = Find<GameController>("GameController");
 		GameObject[] slots = game.playerOneHand.Concat(game.playerOneClosed).Concat(game.playerOneOpen)
 			.Concat(game.playerTwoHand).Concat(game.playerTwoClosed).Concat(game.playerTwoOpen).ToArray();
 		Assert.Equal(30, slots.Select(s => s.GetComponent<Card>().cardValue).Distinct().Count());
@@ -97,12 +93,8 @@ public class GameTests : Play
 	[Fact]
 	public void EqualRanksLetTheComputerPickOneOfTheTwoSuites()
 	{
-		GameController.TrumpCaller = 2;
-		Program.Load("Menu");
-		Program.Click("Menu onClick 0");
-		Until(() => Engine.scene == "Game");
+		GameController game = OpenGame(1);
 		// Past the first card, the computer gets a low hand, so that it calls no suite, and open cards 1-4 of one rank.
-		GameController game = Find<GameController>("GameController");
 		CardValue first = game.playerOneHand[0].GetComponent<Card>().cardValue;
 		List<CardValue> deck = Find<CardValuesGroup>("Dealer").cardValues;
 		int rank = first.rank == 12 ? 13 : 12;

@@ -42,13 +42,22 @@ public abstract class Play
 
 	protected static string Face(CardValue card) => new[] { "", "diamonds", "spades", "clubs", "hearts" }[card.suite] + " " + card.rank;
 
-	/// <summary>From the menu, with the given caller, to the person's first click in the Game scene.</summary>
-	protected static GameController StartGame(int caller)
+	/// <summary>From the menu, with the given caller, to the frame in which the Game scene loads.</summary>
+	protected static GameController OpenGame(int caller)
 	{
 		GameController.TrumpCaller = 3 - caller;
 		Program.Load("Menu");
-		Click("Menu onClick 0");
+		Program.Click("Menu onClick 0");
+		Until(() => Engine.scene == "Game");
 		return Find<GameController>("GameController");
+	}
+
+	/// <summary>From the menu, with the given caller, to the person's first click in the Game scene.</summary>
+	protected static GameController StartGame(int caller)
+	{
+		GameController game = OpenGame(caller);
+		Engine.RunUntilIdle();
+		return game;
 	}
 
 	static CardValue ValueOf(GameObject slot) => slot.GetComponent<Card>().cardValue;
