@@ -47,11 +47,13 @@ public static class Program
 		GameObject target = GameObject.Find(words[0]) ?? throw new ArgumentException("no object " + words[0] + " on this screen");
 		object[] args = words.Skip(2).Select(w => (object)int.Parse(w)).ToArray();
 		Type[] types = args.Select(a => typeof(int)).ToArray();
-		MonoBehaviour owner = target.GetComponents<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(words.ElementAtOrDefault(1) ?? "", types) != null)
-			?? throw new ArgumentException(words[0] + " has no method " + words.ElementAtOrDefault(1) + " with " + args.Length + " number(s)");
+		string name = words.ElementAtOrDefault(1) ?? "";
+		(MonoBehaviour owner, MethodInfo method) = target.GetComponents<MonoBehaviour>().Select(b => (b, b.GetType().GetMethod(name, types))).FirstOrDefault(c => c.Item2 != null);
+		if (method == null)
+			throw new ArgumentException(words[0] + " has no method " + name + " with " + args.Length + " number(s)");
 		try
 		{
-			owner.GetType().GetMethod(words[1], types).Invoke(owner, args);
+			method.Invoke(owner, args);
 		}
 		catch (TargetInvocationException e)
 		{
