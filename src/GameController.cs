@@ -15,6 +15,7 @@ public class GameController : MonoBehaviour
 	private Text whoseTurnText;
 	public int playerOneScore = 0;
 	public int playerTwoScore = 0;
+	int runningScore = 0;
 	[SerializeField]
 	private Text playerOneScoreText, playerTwoScoreText;
 	public Text gameOverText;
@@ -103,19 +104,14 @@ public class GameController : MonoBehaviour
 		handOne.GetComponent<Image>().enabled = false;
 		handTwo.GetComponent<Image>().enabled = false;
 
-		// Carries the previous game's result into the starting counts: player two starts as the
-		// negative of player one's last recorded margin, so both begin from the running balance,
-		// not from zero.
+		// The trick counts start from zero; player one's running score stored by the previous game
+		// is kept aside, and endGame stores it plus this game's margin.
 		if(ScoreCardManager.playerOneScores.Count > 0)
 		{
-			playerOneScore = ScoreCardManager.playerOneScores[ScoreCardManager.playerOneScores.Count];
-			playerTwoScore = -playerOneScore;
+			runningScore = ScoreCardManager.playerOneScores[ScoreCardManager.playerOneScores.Count];
 		}
-		else
-		{
-			playerOneScore = 0;
-			playerTwoScore = 0;
-		}
+		playerOneScore = 0;
+		playerTwoScore = 0;
 		showScore();
 		StopCoroutine(dealCardsInit());
 		StartCoroutine(dealCardsInit());
@@ -803,9 +799,9 @@ public class GameController : MonoBehaviour
 
 		gameOverText.enabled = true;
 		
-		// Only player one's margin is stored; initGame rebuilds player two's as its negative on
-		// the next game.
-		ScoreCardManager.addScore(playerOneScore);
+		// Only player one's running score is stored; the scorecard shows player two's as its
+		// negative.
+		ScoreCardManager.addScore(runningScore + playerOneScore);
 
 		yield return new WaitForSeconds(5f);
 

@@ -146,17 +146,13 @@ public class GameTests : Play
 	}
 
 	[Fact]
-	public void TheNextGameStartsFromTheStoredScore()
+	public void TheNextGameCountsTricksFromZeroAndAddsToTheStoredScore()
 	{
-		GameController game = StartGame(2);
-		Click("GameController onClickSuiteCards 1");
+		ScoreCardManager.addScore(3);
+		GameController game = StartGame(1);
+		Assert.Equal("Tricks Won 0/8", Find<Text>("ComputerScore").text);
+		Assert.Equal("Tricks Won 0/7", Find<Text>("PlayerScore").text);
 		PlayToEnd(game);
-		int computer = ScoreCardManager.playerOneScores[1];
-		Click("Menu onClick 4");
-		Click("Menu onClick 0");
-		Assert.Equal("Tricks Won " + computer + "/8", Find<Text>("ComputerScore").text);
-		Assert.Equal("Tricks Won " + -computer + "/7", Find<Text>("PlayerScore").text);
-		PlayToEnd(Find<GameController>("GameController"));
 		Assert.Equal(2, ScoreCardManager.playerOneScores.Count);
 	}
 

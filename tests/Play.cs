@@ -75,11 +75,11 @@ public abstract class Play
 	/// <summary>
 	/// Plays legal cards to the end, checking each trick: the cards shown, the computer following
 	/// suit, the winner by suit, trump and lead, and the winner leading next. Then checks the
-	/// margins and the result shown, and that the scorecard follows with the score stored.
+	/// margins and the result shown, and that the scorecard follows with the running score stored.
 	/// </summary>
 	protected static void PlayToEnd(GameController game)
 	{
-		int computerStart = game.playerOneScore, computerWon = 0;
+		int running = ScoreCardManager.playerOneScores.Count > 0 ? ScoreCardManager.playerOneScores.Last().Value : 0, computerWon = 0;
 		while (HasCards(game))
 		{
 			bool computerLed = Shown("ComputerTrick") != null;
@@ -107,12 +107,12 @@ public abstract class Play
 			Assert.Equal(computerWins, Shown("ComputerTrick") != null);
 		}
 		Until(() => Find<Text>("GameOver").enabled);
-		int margin = computerStart + computerWon - 7 - (GameController.TrumpCaller == 1 ? 1 : 0);
+		int margin = computerWon - 7 - (GameController.TrumpCaller == 1 ? 1 : 0);
 		Assert.Equal("Score : " + margin, Find<Text>("ComputerScore").text);
 		Assert.Equal("Score : " + -margin, Find<Text>("PlayerScore").text);
 		Assert.Equal(margin > 0 ? "Game Over!\nYou Lose..." : margin < 0 ? "Game Over!\nYou Win..." : "Game Over!\nPerfect Play...", Find<Text>("GameOver").text);
 		Engine.RunUntilIdle();
 		Assert.Equal("Scorecard", Engine.scene);
-		Assert.Equal(margin, ScoreCardManager.playerOneScores.Last().Value);
+		Assert.Equal(running + margin, ScoreCardManager.playerOneScores.Last().Value);
 	}
 }
