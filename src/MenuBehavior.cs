@@ -59,20 +59,21 @@ public class MenuBehavior : MonoBehaviour {
 			AndroidJavaObject manager = context.Call<AndroidJavaObject>("getPackageManager");
 			AndroidJavaObject launchIntent = null;
 
-			// Only a thrown exception sends the user to the store page for the same package.
+			// A failed lookup, thrown or null (the app is not installed), sends the user to the store
+			// page for the same package.
 			try {
 				launchIntent = manager.Call<AndroidJavaObject>("getLaunchIntentForPackage",appPackageName);
 			} catch(System.Exception) {
 				isFailure = true;
 			}
 
-			if(isFailure) {
+			if(isFailure || launchIntent == null) {
 				Application.OpenURL("market://details?id=com.Talsadex.TwoThreeFive");
 			} else {
 				context.Call("startActivity",launchIntent);
 			}
 
-			// Releases the Java proxies; launchIntent stays null when the lookup threw.
+			// Releases the Java proxies; launchIntent stays null when the lookup threw or found nothing.
 			clazz.Dispose();
 			context.Dispose();
 			manager.Dispose();

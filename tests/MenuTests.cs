@@ -87,9 +87,13 @@ public class MenuTests : Play
 	{
 		Program.Load("Menu");
 		Click("Menu share235CardGame");
+		AndroidJavaObject.installedPackages.Add("com.Talsadex.TwoThreeFive");
+		Click("Menu share235CardGame");
+		AndroidJavaObject.installedPackages.Clear();
 		Click("Menu goolePlay235");
 		Click("Menu otherApps");
-		Assert.Equal("startActivity getLaunchIntentForPackage com.Talsadex.TwoThreeFive\n"
+		Assert.Equal("open market://details?id=com.Talsadex.TwoThreeFive\n"
+			+ "startActivity getLaunchIntentForPackage com.Talsadex.TwoThreeFive\n"
 			+ "open market://details?id=com.Talsadex.TwoThreeFive\n"
 			+ "open https://play.google.com/store/apps/developer?id=Talsadex%20Software%20Solutions\n", output.ToString());
 	}
