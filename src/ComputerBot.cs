@@ -196,11 +196,11 @@ public class ComputerBot : MonoBehaviour {
             if (suite != trump) valid_suits.Remove(trump);
             foreach(int key in valid_suits)
             {
+                // A suite the bot lacks has nothing to discard (findMinimumRank would give 15).
+                if (myCards[key - 1].Count == 0) continue;
                 bool no_cross = true;
                 foreach(int rank in cardOwner[key - 1].Keys)
                 {
-                    // findMinimumRank gives 15 for a suite the bot lacks, and the lookup below
-                    // then throws. The catch turns that into chooseLowCard.
                     if(cardOwner[key-1][rank] == 2 && (rank < findMinimumRank(key) ))
                     {
                         no_cross = false;
