@@ -14,18 +14,25 @@ public class ShareApp : MonoBehaviour {
 
 		AndroidJavaObject intentObject = new AndroidJavaObject ("android.content.Intent");
 
-		// setAction and putExtra return the Intent itself, hence the object-returning Call.
-		intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+		// setAction and putExtra return the Intent itself, hence the object-returning Call; each
+		// returned proxy is released at once.
+		intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND")).Dispose();
 
-		intentObject.Call<AndroidJavaObject>("setType", "text/plain");
+		intentObject.Call<AndroidJavaObject>("setType", "text/plain").Dispose();
 
-		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
+		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject).Dispose();
 
-		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), body);
+		intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), body).Dispose();
 
 		AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 
 		currentActivity.Call ("startActivity", intentObject);
+
+		// Releases the Java proxies.
+		intentClass.Dispose();
+		intentObject.Dispose();
+		unity.Dispose();
+		currentActivity.Dispose();
 	}
 }
