@@ -89,7 +89,6 @@ public class MenuTests : Play
 		Click("Menu share235CardGame");
 		AndroidJavaObject.installedPackages.Add("com.Talsadex.TwoThreeFive");
 		Click("Menu share235CardGame");
-		AndroidJavaObject.installedPackages.Clear();
 		Click("Menu goolePlay235");
 		Click("Menu otherApps");
 		Assert.Equal("open market://details?id=com.Talsadex.TwoThreeFive\n"

@@ -20,6 +20,7 @@ public abstract class Play
 		ScoreCardManager.playerOneScores.Clear();
 		SoundManager.soundStatus = true;
 		Engine.quit = false;
+		AndroidJavaObject.installedPackages.Clear();
 	}
 
 	protected static void Click(string line)
