@@ -66,7 +66,7 @@ public class ComputerBot : MonoBehaviour {
 
         if (second)
         {
-            c = GetComponent<ComputerBot>().chooseCard2();
+            c = chooseCard2();
         }
         else
         {

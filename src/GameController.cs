@@ -428,7 +428,7 @@ public class GameController : MonoBehaviour
 			}
 		}
 		GameObject.Find("Sample").GetComponent<Image>().enabled = false;
-		GetComponent<GameController>().beginPlay();
+		beginPlay();
 	}
 	public void beginPlay()
 	{
