@@ -86,7 +86,7 @@ public class ComputerBot : MonoBehaviour {
     {
         if (myCards[suite - 1].Count < 1) return 0;
 
-        int myMax = myCards[suite - 1].Keys.Max<int>();   // myMax is max(rank)
+        int myMax = myCards[suite - 1].Keys.Max();   // myMax is max(rank)
 
         // Owner 3's cards only count while that hand is not empty.
         bool playerTwoHandIsNotEmpty = countCards(GetComponent<GameController>().playerTwoHand) != 0;
@@ -161,8 +161,8 @@ public class ComputerBot : MonoBehaviour {
         }
 
         if (maxSuit != -1)
-            return myCards[maxSuit - 1][myCards[maxSuit - 1].Keys.Min<int>()];
-        return myCards[GetComponent<GameController>().TrumpSuite - 1][myCards[GetComponent<GameController>().TrumpSuite - 1].Keys.Min<int>()];
+            return myCards[maxSuit - 1][myCards[maxSuit - 1].Keys.Min()];
+        return myCards[GetComponent<GameController>().TrumpSuite - 1][myCards[GetComponent<GameController>().TrumpSuite - 1].Keys.Min()];
 
     }
 
@@ -266,7 +266,7 @@ public class ComputerBot : MonoBehaviour {
             }
         }
 
-        return myCards[suite - 1][myCards[suite - 1].Keys.Min<int>()];
+        return myCards[suite - 1][myCards[suite - 1].Keys.Min()];
     }
 
     private int chooseCard2()
@@ -283,7 +283,7 @@ public class ComputerBot : MonoBehaviour {
         // Without the led suite, the lowest trump is played if any is held.
         if (myCards[GetComponent<GameController>().TrumpSuite - 1].Count > 0)
         {
-            card = myCards[GetComponent<GameController>().TrumpSuite - 1][myCards[GetComponent<GameController>().TrumpSuite - 1].Keys.Min<int>()];
+            card = myCards[GetComponent<GameController>().TrumpSuite - 1][myCards[GetComponent<GameController>().TrumpSuite - 1].Keys.Min()];
             Debug.Log("Using trump to win the trick: " + card);
             return card;
         }
@@ -372,7 +372,7 @@ public class ComputerBot : MonoBehaviour {
         // A best score below 21 means no trump is chosen, so TrumpSuite is 0.
         if (suiteValues[0] >= 21)
         {
-            GetComponent<GameController>().TrumpSuite = (suiteNumber[0]);
+            GetComponent<GameController>().TrumpSuite = suiteNumber[0];
         }
         else
         {
