@@ -18,7 +18,7 @@ public class ComputerBot : MonoBehaviour {
     private SortedDictionary<int, int>[] myCards = new SortedDictionary<int, int>[4];     // Index 0 : (Diamonds). 1 : (Spades). 2 : (Clubs). 3 : (Hearts)
     private SortedDictionary<int, int>[] cardOwner = new SortedDictionary<int, int>[4];   // Index 0 : (Diamonds). 1 : (Spades). 2 : (Clubs). 3 : (Hearts)
     // Key : Rank. Value : index.
-    // Owner : 0 ? No one 1 ? Me 2 ? AI left 3 ? AI right
+    // Owner : 0 = No one. 1 = Me. 2 = Player two, seen. 3 = Not seen yet.
 
     void Awake()
     {
